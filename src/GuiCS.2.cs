@@ -9,7 +9,7 @@ public partial class GuiCS : MonoBehaviour {
 	/// </summary>
 	void EnableHint(HintType inHint) {
 		if(!hints) { return; }
-		if(currentHint!=HintType.none) { return; }
+		if(currentHint!=HintType.noHint) { return; }
 		if(displayedHT.Contains(inHint)) { return; } 
 		
 		currentHint = inHint;

@@ -231,6 +231,7 @@ public partial class GuiCS : MonoBehaviour {
                 
             {
                 shipSelected = pS.shipType;
+                currentButtonInScreen = (int)pS.shipType;
                 playRandomButtonSound();
 
                 GUI.FocusControl ("Button"+(maxButtonsInScreen -1));

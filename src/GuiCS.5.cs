@@ -92,7 +92,7 @@ public partial class GuiCS : MonoBehaviour
 		
 		if (selectedStoreItem != null) {
 			if (selectedStoreItem.HasItem()) {
-				GUI.Label (inGameStoreRect(),L("ALREADY_PURCHASED//Already Purchased Item."),"inGameStoreInfo");
+				GUI.Label (inGameStoreRect(),L("/ALREADY_PURCHASED/Already Purchased Item."),"inGameStoreInfo");
 				GUI.Label (BuyButtonArea(),L("/OWNED/Owned"),"inGameStoreBuyButtonIdle");
 			}
 			else {

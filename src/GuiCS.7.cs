@@ -201,7 +201,7 @@ public partial class GuiCS : MonoBehaviour {
 	// Grab onto the last event and get its affected values.  Then pass these affected values to render health 
 	// and cash.
 
-	void RenderInfo(RenderInfoType infoType, RenderInfoChanges infoChange) {
+	void RenderInfo(RenderInfoType infoType, RenderInfoChanges infoChange = RenderInfoChanges.noInfoChange) {
 		// Stays null for noInfoChange, so the render calls below draw plain values without change
 		// highlighting.
 		GameStateCS.AffectedValues affectedValues = null;
@@ -261,7 +261,7 @@ public partial class GuiCS : MonoBehaviour {
 		}
 	}
 	
-	void RenderCash(RenderInfoChanges infoChange, GameStateCS.AffectedValues avs) {
+	void RenderCash(RenderInfoChanges infoChange = RenderInfoChanges.noInfoChange, GameStateCS.AffectedValues avs = null) {
 		GUIStyle neg = GUI.skin.customStyles[25];
 		GUIStyle pos = GUI.skin.customStyles[3];
 		GUIStyle normal = GUI.skin.customStyles[18];
@@ -301,7 +301,7 @@ public partial class GuiCS : MonoBehaviour {
 	void LoadResourceTextures(string Prefix)
 	{
 		logo = (Texture)Resources.Load (Prefix + "Menu/MenuLogo");
-		corbomiteLogo = (Texture)Resources.Load (Prefix + "Menu/MenuCorbomite");
+		veldelinLogo = (Texture)Resources.Load (Prefix + "Menu/MenuCorbomite");
 		speakerOn = (Texture)Resources.Load (Prefix + "Menu/SpeakerOn");
 		speakerOff = (Texture)Resources.Load (Prefix + "Menu/SpeakerOff");
 		Debug.Log ("first batch resources loaded");
