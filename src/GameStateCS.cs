@@ -168,8 +168,6 @@ public static class GameStateCS
 			int giant = enemyType == EnemyType.GiantSpaceMonster ? 3 : 0;
 			enemySpeed = Mathf.Max(1, ShipSpeed() + Random.Range(-3, 4) - giant / 3);
 			enemyStrength = Mathf.Max(1, FirePower() - escorts + Random.Range(-2, 4) + giant + GameTime / dayLength / 2);
-			eventName = EnemyName();
-			eventText = EnemyName() + " ahead!";
 		}
 
 		public string EnemyName() {
