@@ -189,7 +189,7 @@ public static class GameStateCS
 		// Fire power of ship, upgrades and drones against the enemy's; a tie goes to the ship.
 		public void Fight() {
 			if (FirePower() >= enemyStrength) {
-				Won("Victory! The " + EnemyName() + " was beaten.");
+				Won("Victory! We beat the " + EnemyName() + ".");
 				// Pirates and rivals carry loot; a win may also salvage a fuel pack.
 				if (enemyType == EnemyType.Pirate || enemyType == EnemyType.Competitor) {
 					affectedValues.moneyChange = Random.Range(50, 151) * (1 + GameTime / dayLength);
@@ -225,7 +225,7 @@ public static class GameStateCS
 
 		// Monsters leave for a few crew members.
 		public void Sacrifice() {
-			Won("We sacrificed " + Random.Range(1, 4) + " crew members. The " + EnemyName() + " left us alone.");
+			Won("Crew sacrificed: " + Random.Range(1, 4) + ". The " + EnemyName() + " left us alone.");
 		}
 
 		void Won(string text) {

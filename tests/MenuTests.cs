@@ -109,6 +109,53 @@ public class MenuTests
 		Assert.Equal(3, CountButtons("Buy"));
 	}
 
+	// The pause button keeps the screen it left: Back to Game and the main menu's Resume Game
+	// both return to it, with the game as it was.
+	[Fact]
+	public void ThePauseMenuReturnsToThePausedScreen()
+	{
+		Play.ToMarket();
+		Play.Click("Buy");
+		Play.Slide(2);
+		Play.Click("custom10");
+		int cash = GameStateCS.playerShip.cash;
+		Play.Click("MenuButton");
+		Assert.True(Play.Shows("Pause"));
+		Assert.False(Play.HasButton("Sell"));
+		Play.Click("Back to Game");
+		Assert.True(Play.HasButton("Sell"));
+		Play.Click("MenuButton");
+		Play.Click("Main menu");
+		Assert.True(Play.HasButton("New Game"));
+		Play.Click("Resume Game");
+		Assert.True(Play.HasButton("Sell"));
+		Assert.Equal(cash, GameStateCS.playerShip.cash);
+		Assert.Equal(2, GameStateCS.inventoryCommodities[0]);
+	}
+
+	// The speaker is the main menu's last TransparantButton.
+	[Fact]
+	public void TheSpeakerTurnsTheMusicOffForGood()
+	{
+		Play.Start();
+		AudioSource music = (AudioSource)GameObject.Find("MusicObj").GetComponent("AudioSource");
+		Assert.True(music.isPlaying);
+		string speaker = null;
+		foreach (string line in Player.Text().Split('\n'))
+		{
+			if (line.EndsWith("] TransparantButton"))
+				speaker = line.Substring(1, line.IndexOf(']') - 1);
+		}
+		Player.Command(speaker);
+		Assert.False(music.isPlaying);
+		Assert.Equal(1, PlayerPrefs.GetInt("MusicOff"));
+		Player.Command("quit");
+		Player.Start(Play.prefs);
+		music = (AudioSource)GameObject.Find("MusicObj").GetComponent("AudioSource");
+		Assert.False(music.isPlaying);
+		Assert.NotNull(music.clip);
+	}
+
 	static int CountButtons(string text)
 	{
 		int n = 0;
