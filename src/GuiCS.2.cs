@@ -19,12 +19,12 @@ public partial class GuiCS : MonoBehaviour {
 		// The name suffix is only added when the platform returns a name, so the greeting
 		// otherwise ends with the title alone.
 		if(playerName != string.Empty) {
-			playerName = " ," + playerName;
+			playerName = ", " + playerName;
 		}
 		
 		switch(currentHint) {
 		case HintType.welcome :
-			SetUpPopUp(L("/WELCOME/Welcome to Star Shipping Inc. ") + playerName);
+			SetUpPopUp(L("/WELCOME/Welcome to Star Shipping Inc.") + playerName);
 			break;
 		case HintType.pressMapOrTravel:
 			SetUpPopUp(L("/HINT_0000/To Travel Press Map or Travel"));
@@ -149,7 +149,7 @@ public partial class GuiCS : MonoBehaviour {
 			SetUpPopUp(L("/HINT_0033/Sometimes you'll get a chance to upgrade your cargo\nAlso, you can always go to Shop and upgrade"));
 			break;
 		case HintType.Shipselect1:
-			SetUpPopUp(L("/WELCOME/Welcome to Star Shipping Inc. ") + playerName);
+			SetUpPopUp(L("/WELCOME/Welcome to Star Shipping Inc.") + playerName);
 			break;
 		case HintType.Shipselect2:
 			SetUpPopUp( L("/HINT_0034/To begin playing, you need to choose a ship. Each ship has 4 properties\nSpeed, Fire power, Armor, and Cargo.\nYou can also upgrade your ship later, at the shop in the hangar.") );

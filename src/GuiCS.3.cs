@@ -163,6 +163,7 @@ public partial class GuiCS : MonoBehaviour {
         puschaseStatus = PurchaseStatus.noPurchase;
         destination = -1;
         fueling = 1f;
+        beforePauseScreen = ScreenName.last;
         screenName = ScreenName.charSelect;
         shipUpgraded = false;
         GameStateCS.achivements.NewGame ();

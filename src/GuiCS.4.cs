@@ -642,7 +642,7 @@ public partial class GuiCS : MonoBehaviour
 		switch((GameStateCS.GameTime/60)%5){
 			case 0: returnStr += L("/TRIVIA_00_00/the population of ") 
 					+ GameStateCS.GetLocationName()
-					+ L("/TRIVIA_00_01/ are ") + wetness + L("/TRIVIA_00_02/ % female?"); 
+					+ L("/TRIVIA_00_01/ are ") + wetness + L("/TRIVIA_00_02/ % female"); 
 				break;
 			case 1: returnStr += L("/TRIVIA_01_00/in the native language of ") 
 					+ GameStateCS.GetLocationName()
@@ -750,14 +750,15 @@ public partial class GuiCS : MonoBehaviour
 				}
 			}else{
 				if(ActionButton(L("/FINISH_REFUEL/Finish Refueling. Back to Hangar."))){
+					// The offer declined is today's, so this is read before NewDay replaces the news.
+					if(GameStateCS.todaysNews.newsType == GameStateCS.NewsType.upgrade && !shipUpgraded){
+						GameStateCS.achivements.unlockAchivement(Achivements.AchivementType.noUpgrade);
+					}
 					// NewDay runs before the planet positions are randomized and before the hangar
 					// is shown.
 					GameStateCS.NewDay();
 					RandomizePlanetPos();
 					screenName = ScreenName.hangar;
-					if(GameStateCS.todaysNews.newsType == GameStateCS.NewsType.upgrade && !shipUpgraded){
-						GameStateCS.achivements.unlockAchivement(Achivements.AchivementType.noUpgrade);
-					}
 				}
 			}
 			

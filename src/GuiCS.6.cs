@@ -278,8 +278,9 @@ public partial class GuiCS : MonoBehaviour
 					selectCommodity=-1;
 					SaveGame();
 					playRandomButtonSound();
-					// Returning here skips the EndArea of the open layout area and the slider for
-					// this frame.
+					// Returning here closes the open layout area and skips the slider for this
+					// frame.
+					GUILayout.EndArea();
 					return;
 				}
 				GUILayout.EndArea();
@@ -295,6 +296,7 @@ public partial class GuiCS : MonoBehaviour
 					selectCommodity=-1;
 					SaveGame();
 					playRandomButtonSound();
+					GUILayout.EndArea();
 					return;
 				}
 				GUILayout.EndArea();

@@ -457,14 +457,15 @@ public partial class GuiCS : MonoBehaviour
         if (currentButtonInScreen >= maxButtonsInScreen)
             currentButtonInScreen = maxButtonsInScreen - 1;
 
-        // Tab and shift tab move the focus between the buttons of the screen
-        if (Input.GetKeyDown(KeyCode.Tab) && (Input.GetKey(KeyCode.LeftShift) || Input.GetKey(KeyCode.RightShift)))
+        // Tab and shift tab move the focus between the buttons of the screen, once per press: only
+        // in the key's own event, not in every event of its frame
+        if (Event.current.type == EventType.KeyDown && Event.current.keyCode == KeyCode.Tab && (Input.GetKey(KeyCode.LeftShift) || Input.GetKey(KeyCode.RightShift)))
         {
             if (currentButtonInScreen > 0)
                 currentButtonInScreen--;
             Debug.Log("Tab Button" + currentButtonInScreen);
         }
-        else if (Input.GetKeyDown(KeyCode.Tab))
+        else if (Event.current.type == EventType.KeyDown && Event.current.keyCode == KeyCode.Tab)
         {
             if (currentButtonInScreen < maxButtonsInScreen - 1)
                 currentButtonInScreen++;
@@ -493,7 +494,7 @@ public partial class GuiCS : MonoBehaviour
         {
             // On multi-column screens this sets isStickMoving first, so the same push does not
             // also change destination below.
-            if (columnsInScreen > 1 && !isStickMoving && currentButtonInScreen < maxButtonsInScreen)
+            if (columnsInScreen > 1 && !isStickMoving && currentButtonInScreen < maxButtonsInScreen - 1)
             {
                 currentButtonInScreen++;
                 isStickMoving = true;
@@ -635,10 +636,10 @@ public partial class GuiCS : MonoBehaviour
         GUILayout.Label(popUpMsg, "HintContent");
         GUILayout.BeginHorizontal();
         GUILayout.Label(string.Empty);
-        // Any key or Fire1 also closes the hint, and O is read with isHint set so it passes the
-        // hint block in MyGetButtonDown.
+        // Any key or Fire1 also closes the hint, but not the mouse button, which is left to the
+        // hint's buttons; O is read with isHint set so it passes the hint block in MyGetButtonDown.
         if (GUILayout.Button("OK", "HintButton", GUILayout.Width(PopUpwindowInitialRect().width / 2)) ||
-                Input.anyKeyDown == true || Input.GetButtonDown("Fire1") || MyGetButtonDown("O", true))
+                ((Input.anyKeyDown == true || Input.GetButtonDown("Fire1")) && !Input.GetMouseButtonDown(0)) || MyGetButtonDown("O", true))
         {
             // The hint is recorded as shown, and the tips toggle only takes effect on close
             // through hints.

@@ -1,10 +1,10 @@
 // Stands in for the Unity player and the game's scene. It builds the scene (the music and sound
 // objects, and the object that carries GuiCS with its inspector fields filled), calls Start once,
-// then runs frames (Update and OnGUI) as Unity does, prints what each shown pass drew, and reads
-// commands from standard input. The tests drive the same class through Start, Command, Text and
-// FindButton.
+// then runs frames as Unity does (Update, then OnGUI once for each GUI event), prints what each
+// shown frame's repaint drew, and reads commands from standard input. The tests drive the same
+// class through Start, Command, Text and FindButton.
 //
-// Printed pass:   --- frame N ---      then, in drawing order:
+// Printed frame:  --- frame N ---      then, in drawing order:
 //   [N] text                a button (a button without text shows its style's name)
 //   text                    a label; labels in one GUILayout.BeginHorizontal row share a line
 //   <name>                  a texture (unnamed ones are not printed)
@@ -49,7 +49,7 @@ public static class Player
 	}
 
 	// Builds the scene from scratch with its prefs in prefsPath, runs the game's Start and the
-	// first pass, and shows that pass.
+	// first frame, and shows that frame.
 	public static void Start(string prefsPath)
 	{
 		quit = false;
@@ -173,13 +173,13 @@ public static class Player
 		}
 	}
 
-	// The last shown pass, as printed (without the prompt).
+	// The last shown frame, as printed (without the prompt).
 	public static string Text()
 	{
 		return shownText;
 	}
 
-	// The number of the first button of the last shown pass whose text contains text, or -1.
+	// The number of the first button of the last shown frame whose text contains text, or -1.
 	public static int FindButton(string text)
 	{
 		for (int i = 0; i < shown.Count; i++)
@@ -197,7 +197,7 @@ public static class Player
 		return c;
 	}
 
-	// The pass that takes the command, then the next one, which is shown.
+	// The frame that takes the command, then the next one, which is shown.
 	static void Step()
 	{
 		Pass();
@@ -208,7 +208,9 @@ public static class Player
 			Show();
 	}
 
-	// One frame: the platform's delayed answers, the clock, then Update and OnGUI.
+	// One frame: the platform's delayed answers, the clock, Update, then OnGUI for each event as
+	// Unity sends them: a click's mouse-up or a key's key-down, each after a layout event, then a
+	// layout and the repaint, whose drawing is the one shown.
 	static void Pass()
 	{
 		try
@@ -224,15 +226,37 @@ public static class Player
 		Time.time = now;
 		lastPassTime = now;
 		frame++;
-		GUI.BeginPass();
 		Call("Update");
-		Call("OnGUI");
-		GUI.EndPass();
+		bool mouse = GUI.click >= 0 || GUI.sliderGiven;
+		if (mouse)
+		{
+			Input.mouseButtonDown = true;
+			Input.anyKeyDown = true;
+		}
+		if (mouse || Input.keysDown.Count > 0)
+		{
+			GUIEvent(EventType.Layout);
+			GUIEvent(mouse ? EventType.MouseUp : EventType.KeyDown);
+		}
+		GUIEvent(EventType.Layout);
+		GUIEvent(EventType.Repaint);
+		GUI.click = -1;
+		GUI.sliderGiven = false;
 		Input.Clear();
 		OuyaInputManager.Clear();
 	}
 
-	// After a pass in which the game asked to quit, ends as Unity ends.
+	// The only key the commands press is Tab.
+	static void GUIEvent(EventType type)
+	{
+		Event.current.type = type;
+		Event.current.keyCode = type == EventType.KeyDown ? KeyCode.Tab : KeyCode.None;
+		GUI.BeginPass();
+		Call("OnGUI");
+		GUI.EndPass();
+	}
+
+	// After a frame in which the game asked to quit, ends as Unity ends.
 	static bool CheckQuit()
 	{
 		if (!Application.quitRequested)
@@ -277,7 +301,10 @@ public static class Player
 			string[] lines = e.StackTrace.Split('\n');
 			at = " " + lines[0].Trim();
 		}
-		errors.Add("ERROR in " + where + ": " + e.GetType().Name + ": " + e.Message + at);
+		// An OnGUI that throws in each event of a frame is shown once.
+		string error = "ERROR in " + where + ": " + e.GetType().Name + ": " + e.Message + at;
+		if (!errors.Contains(error))
+			errors.Add(error);
 	}
 
 	static void Show()

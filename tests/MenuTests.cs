@@ -81,8 +81,9 @@ public class MenuTests
 	public void ThePadMovesTheFocusAndOPressesIt()
 	{
 		Play.Start();
-		// New Game, Leaderboards, More games: two down.
-		Player.Command("pad DPAD_DOWN");
+		// New Game, Leaderboards, More games: Tab moves one, then one down.
+		Player.Command("key Tab");
+		Assert.Equal("Button1", GUI.GetNameOfFocusedControl());
 		Player.Command("pad DPAD_DOWN");
 		Player.Command("pad O");
 		Player.Command("");
@@ -110,7 +111,7 @@ public class MenuTests
 	}
 
 	// The pause button keeps the screen it left: Back to Game and the main menu's Resume Game
-	// both return to it, with the game as it was.
+	// both return to it, with the game as it was, until a new game begins.
 	[Fact]
 	public void ThePauseMenuReturnsToThePausedScreen()
 	{
@@ -131,6 +132,16 @@ public class MenuTests
 		Assert.True(Play.HasButton("Sell"));
 		Assert.Equal(cash, GameStateCS.playerShip.cash);
 		Assert.Equal(2, GameStateCS.inventoryCommodities[0]);
+		// A new game drops the paused one, even when its ship choice is left with Back.
+		Play.Start();
+		Play.NewGame();
+		Play.Click("Embark");
+		Play.Click("MenuButton");
+		Play.Click("Main menu");
+		Play.Click("New Game");
+		Play.Click("Back");
+		Assert.True(Play.HasButton("New Game"));
+		Assert.False(Play.HasButton("Resume Game"));
 	}
 
 	// The speaker is the main menu's last TransparantButton.

@@ -37,7 +37,8 @@ public class TravelTests
 		Play.Click("Blackberry");
 		Play.Click("Travel to");
 		Play.Click("Continue");
-		Assert.True(Play.Shows("A smooth trip."));
+		// A smooth trip's event completes it in the event's first pass.
+		Assert.True(Play.Shows("Arrived at destination."));
 		Play.Click("Continue");
 		Assert.Equal(1, GameStateCS.currentLocation);
 		Assert.Equal(time, GameStateCS.GameTime);

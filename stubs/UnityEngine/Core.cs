@@ -151,7 +151,7 @@ namespace UnityEngine
 		public static int height;
 	}
 
-	// Set by the player before each pass.
+	// Set by the player before each frame.
 	public static class Time
 	{
 		public static float time;
@@ -166,13 +166,14 @@ namespace UnityEngine
 		RightShift
 	}
 
-	// Reports what the player was told is down in this pass; the player clears it after the pass.
-	// A click on a button is not a key.
+	// Reports what the player was told is down in this frame; the player clears it after the frame.
+	// As in Unity, the mouse button pressed for a click is also a key.
 	public static class Input
 	{
 		public static List<KeyCode> keysDown = new List<KeyCode>();
 		public static List<string> buttonsDown = new List<string>();
 		public static bool anyKeyDown;
+		public static bool mouseButtonDown;
 
 		public static bool GetKeyDown(KeyCode key)
 		{
@@ -189,12 +190,35 @@ namespace UnityEngine
 			return buttonsDown.Contains(buttonName);
 		}
 
+		// The player clicks with the left button, 0.
+		public static bool GetMouseButtonDown(int button)
+		{
+			return button == 0 && mouseButtonDown;
+		}
+
 		public static void Clear()
 		{
 			keysDown.Clear();
 			buttonsDown.Clear();
 			anyKeyDown = false;
+			mouseButtonDown = false;
 		}
+	}
+
+	// The GUI event that the current OnGUI call handles; the player sets it before each call.
+	public class Event
+	{
+		public static Event current = new Event();
+		public EventType type;
+		public KeyCode keyCode;
+	}
+
+	public enum EventType
+	{
+		MouseUp,
+		KeyDown,
+		Repaint,
+		Layout
 	}
 
 	// Appends each message to Player.log in the working folder, as a Unity player does.

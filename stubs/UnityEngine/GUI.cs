@@ -1,10 +1,11 @@
 // A stand-in for the Unity engine with just what the game calls; it renders nothing, it records
 // what each GUI pass draws so the player and the tests can read and click it.
-// This file: the immediate-mode GUI. Each pass records, in call order, the labels, buttons,
-// textures and vertical sliders drawn (GUI.drawn). Buttons are numbered in call order over
+// This file: the immediate-mode GUI. Each pass (one OnGUI call) records, in call order, the labels,
+// buttons, textures and vertical sliders drawn (GUI.drawn). Buttons are numbered in call order over
 // GUI.Button and GUILayout.Button together, from 0 each pass. The player queues a click
-// (GUI.click) and a slider value (GUI.sliderGiven, GUI.sliderValue) for the next pass: that pass's
-// button with that number returns true, and its slider returns that value.
+// (GUI.click) and a slider value (GUI.sliderGiven, GUI.sliderValue) for the next frame: in its
+// mouse-up pass the button with that number returns true, and its first slider drawn returns that
+// value.
 using System;
 using System.Collections.Generic;
 
@@ -71,7 +72,7 @@ namespace UnityEngine
 
 		// What the current pass drew, for the player and the tests.
 		public static List<DrawnItem> drawn = new List<DrawnItem>();
-		// Set by the player before a pass: the number of the button clicked (-1 for none), and a
+		// Set by the player before a frame: the number of the button clicked (-1 for none), and a
 		// slider value.
 		public static int click = -1;
 		public static bool sliderGiven;
@@ -160,14 +161,12 @@ namespace UnityEngine
 			rowCount = 0;
 		}
 
-		// For the player: called after each OnGUI pass; the queued click and slider are used up.
+		// For the player: called after each OnGUI pass.
 		public static void EndPass()
 		{
 			if (groups.Count > 0)
 				Debug.Log("GUI Error: " + groups.Count + " layout group(s) begun and not ended in this pass");
 			groups.Clear();
-			click = -1;
-			sliderGiven = false;
 		}
 
 		internal static void BeginGroup(bool horizontal)
@@ -225,7 +224,7 @@ namespace UnityEngine
 			DrawnItem d = Add("button", text, false);
 			d.number = buttonCount;
 			buttonCount++;
-			return d.number == click;
+			return d.number == click && Event.current.type == EventType.MouseUp;
 		}
 
 		internal static float AddSlider(float value, float top, float bottom)
