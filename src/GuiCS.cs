@@ -104,7 +104,6 @@ public partial class GuiCS : MonoBehaviour
     int bankValue;
     int repairValue;
     int escortsToBuy;
-    static Dictionary<string, int> ak;
 
     public AudioClip[] buttonClicks = new AudioClip[4];
 

@@ -1,4 +1,3 @@
-using UnityEngine;
 using Xunit;
 
 // The colony market, the bank, repairs, the shop, the score and the saved game.

@@ -2,7 +2,6 @@
 // what each GUI pass draws so the player and the tests can read and click it.
 // This file: the scene objects (GameObject and its components, textures, sounds), the placeholder
 // art loader, and the runtime values the player sets (screen, time, input, log, quit).
-using System;
 using System.Collections.Generic;
 using System.IO;
 
@@ -27,11 +26,6 @@ namespace UnityEngine
 	public class Component : Object
 	{
 		public GameObject gameObject;
-
-		public Transform transform
-		{
-			get { return gameObject == null ? null : gameObject.transform; }
-		}
 	}
 
 	public class Behaviour : Component
@@ -174,11 +168,6 @@ namespace UnityEngine
 		public static List<string> buttonsDown = new List<string>();
 		public static bool anyKeyDown;
 		public static bool mouseButtonDown;
-
-		public static bool GetKeyDown(KeyCode key)
-		{
-			return keysDown.Contains(key);
-		}
 
 		public static bool GetKey(KeyCode key)
 		{

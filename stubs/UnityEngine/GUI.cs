@@ -42,7 +42,6 @@ namespace UnityEngine
 	// The game's skins are art assets; a new skin is blank: plain styles with plain names.
 	public class GUISkin : Object
 	{
-		public GUIStyle label;
 		public GUIStyle button;
 		public GUIStyle verticalScrollbar;
 		public GUIStyle verticalSliderThumb;
@@ -50,7 +49,6 @@ namespace UnityEngine
 
 		public GUISkin()
 		{
-			label = "label";
 			button = "button";
 			verticalScrollbar = "verticalscrollbar";
 			verticalSliderThumb = "verticalsliderthumb";
