@@ -115,8 +115,7 @@ public partial class GuiCS : MonoBehaviour
 		if(mod > 0)
 		{
 			// The bonus is appended after the placeholder space instead of replacing it.
-			string tmp = modStr;
-			modStr = tmp + "<green> +" + mod + "</green>";
+			modStr += "<green> +" + mod + "</green>";
 		}
 		
 		if(left)
@@ -476,7 +475,7 @@ public partial class GuiCS : MonoBehaviour
 
 			// The texture is oversized by maxMove on each side. While currentBGPos stays within
 			// ±maxMove, the left edge stays within [-2·max, 0] and the screen stays covered.
-			GUI.DrawTexture(new Rect((float)((currentBGPos.x-maxMoveX())), (float)((currentBGPos.y-maxMoveY())),
+			GUI.DrawTexture(new Rect(currentBGPos.x-maxMoveX(), currentBGPos.y-maxMoveY(),
 				(Screen.width+maxMoveX()*2), (Screen.height+maxMoveY()*2)), tex);
 		}
 	}
@@ -521,8 +520,7 @@ public partial class GuiCS : MonoBehaviour
 	{
 		// encounterBGs, encounterSuccessBGs and encounterFleeBGs are indexed by the EnemyType
 		// value.
-		Texture tex = encounterBGs[(int)inEenemyType];
-		RenderAcceleratedBG(tex);
+		RenderAcceleratedBG(encounterBGs[(int)inEenemyType]);
 	}
 	
 	void RenderEncounterOverBG(GameStateCS.GameEventEnemy.EnemyType inEenemyType, GameStateCS.GameEventEnemy.Outcome inOutcome)

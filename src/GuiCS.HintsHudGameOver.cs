@@ -218,22 +218,16 @@ public partial class GuiCS : MonoBehaviour {
 		RenderMenuButton();
 	}
 	void RenderHUDEncounter() {
-		Texture tex = hudEncounter;
-		
-		RenderBG(tex);
+		RenderBG(hudEncounter);
 		RenderMenuButton();
 	}
 	void RenderHUDEvent() {
-		Texture tex = hudEvent;
-		
-		RenderBG(tex);
+		RenderBG(hudEvent);
 		
 		RenderMenuButton();
 	}
 	void RenderHUDEscort() {
-		Texture tex = hudEscort;
-		
-		RenderBG(tex);
+		RenderBG(hudEscort);
 		
 		RenderMenuButton();
 	}

@@ -166,9 +166,8 @@ public partial class GuiCS : MonoBehaviour {
 	void RenderInventory(RenderInfoChanges infoChange, GameStateCS.AffectedValues avs) {
 		GameStateCS.PlayerShip ps = GameStateCS.playerShip;
 		if (ps == null) return;
-		string size = "" + ps.totalSize;
 		// Shows cargo as used over capacity, e.g. "12/20".
-		GUI.Label (new Rect(Screen.width * (111 / 160f), Screen.height * (480f / 640f), Screen.width * 0.125f, Screen.height * (28f / 640f)), "" + GameStateCS.getTotalInv() + "/" + size, GUI.skin.customStyles[16]);
+		GUI.Label (new Rect(Screen.width * (111 / 160f), Screen.height * (480f / 640f), Screen.width * 0.125f, Screen.height * (28f / 640f)), "" + GameStateCS.getTotalInv() + "/" + ps.totalSize, GUI.skin.customStyles[16]);
 		
 		GUILayout.BeginArea (PartialInventoryRect());
 		GUILayout.BeginVertical ();
@@ -183,7 +182,7 @@ public partial class GuiCS : MonoBehaviour {
 			// nonzero entry wins, and zero keeps the normal style.
 			if (infoChange != RenderInfoChanges.noInfoChange && avs != null && avs.inventoryComodityVec != null) {
 				foreach(GameStateCS.CommodityVec cv in avs.inventoryComodityVec) {
-					if ((int) cv.commodity == x) {
+					if (cv.commodity == x) {
 						if (cv.amount < 0) gs = gs1;
 						if (cv.amount > 0) gs = gs2;
 					}

@@ -578,7 +578,7 @@ public partial class GuiCS : MonoBehaviour
 			}
 			openWebsiteState = false;
 		}
-		if (GUI.Button(new Rect((float)(Screen.width * .4f), (float)(Screen.height * .75f), (float)(Screen.width * .25f), (float)(Screen.height * 0.15f)), L("/BACK/Back")) 
+		if (GUI.Button(new Rect(Screen.width * .4f, Screen.height * .75f, Screen.width * .25f, Screen.height * 0.15f), L("/BACK/Back")) 
 		    || MyGetButtonDown("O") || MyGetButtonDown("A")) // if the open or back button is pressed.
         {
             result = "webViewDone";
