@@ -432,7 +432,7 @@ public static class GameStateCS
 	}
 
 	public static string GetLocationName() {
-		return currentLocation < 3 ? locationNames[currentLocation] : homeName;
+		return currentLocation < (int)Loc.hangar ? locationNames[currentLocation] : homeName;
 	}
 
 	#region time and travel
@@ -499,7 +499,7 @@ public static class GameStateCS
 		if (type == GameEventType.enemy) { return new GameEventEnemy(); }
 		bool draw = av == null;
 		if (draw) { av = new AffectedValues(); }
-		string from = travelFrom < 3 ? locationNames[travelFrom] : homeName;
+		string from = travelFrom < (int)Loc.hangar ? locationNames[travelFrom] : homeName;
 		GameEvent e;
 		switch (type) {
 		case GameEventType.planetoid:

@@ -622,7 +622,7 @@ public partial class GuiCS : MonoBehaviour
 
 	string ArrivedStr(){
 		// Location 3 shows a tip instead of trivia, and on continuing it leads to the hangar.
-		if(GameStateCS.currentLocation == 3){ return RandomTip(); }
+		if(GameStateCS.currentLocation == (int)Loc.hangar){ return RandomTip(); }
 		
 		// Both arrays are indexed by currentLocation, so only locations 0 to 2 have entries.
 		// Location 3 returned above.
@@ -683,7 +683,7 @@ public partial class GuiCS : MonoBehaviour
 		
 		if(ActionButton(L("/CONTINUE/Continue"))){
 			PlatformDependent.HideAdmob();
-			if(GameStateCS.currentLocation == 3){
+			if(GameStateCS.currentLocation == (int)Loc.hangar){
 				screenName = ScreenName.hangar; 
 			}
 			else{

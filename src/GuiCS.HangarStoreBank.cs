@@ -420,10 +420,10 @@ public partial class GuiCS : MonoBehaviour
 			break;
 		};
 		
-		float dailyInterest = 4.999995f;
+		float dailyInterest = 5f;
 		float debtMultiplier=(GameStateCS.DebtMultiplier()-1)*100f;
-		float Withdrawcommision = 0.49999952f;
-		float Depositcommission = 1.9999981f;
+		float Withdrawcommision = 0.5f;
+		float Depositcommission = 2f;
 		
 		GUI.Label (InfoPanelFull(), 
 		           L("/BANK_LABEL_00/The bank will take [good care of] your money.\n")+

@@ -187,9 +187,9 @@ public partial class GuiCS : MonoBehaviour {
 	}
 	
 	private string timeString () {
-		// Integer division at each step. GameTime 1440 gives 1440/60/12 + 1 = 3, so with
+		// Integer division. GameTime 1440 gives 1440/720 + 1 = 3, so with
 		// GameLength 10 the label reads "7". At GameTime 0 it already reads GameLength - 1.
-		int time = GameStateCS.GameTime/60/12 + 1;
+		int time = GameStateCS.GameTime/GameStateCS.dayLength + 1;
 		return ( (GameStateCS.GameLength-time) + "" );
 	}
 
@@ -211,7 +211,7 @@ public partial class GuiCS : MonoBehaviour {
 		Texture tex = hud;
 		// Only locations 0 to 2 have their own HUD texture; every other location uses the generic
 		// one.
-		if (GameStateCS.currentLocation < 3) {
+		if (GameStateCS.currentLocation < (int)Loc.hangar) {
 			tex = planetHud[GameStateCS.currentLocation];
 		}
 		RenderBG(tex);
@@ -234,7 +234,7 @@ public partial class GuiCS : MonoBehaviour {
 	
 	void RenderPlanetBG (){
 		// Locations above 3 draw no planet background.
-		if (GameStateCS.currentLocation > 3) {return;}
+		if (GameStateCS.currentLocation > (int)Loc.hangar) {return;}
 		RenderAcceleratedBG(planetBGs[GameStateCS.currentLocation]);
 	}
 	
@@ -255,7 +255,7 @@ public partial class GuiCS : MonoBehaviour {
 		// frame 0.
 		Texture tex = fuelFrame[0];
 		
-		if (GameStateCS.currentLocation < 3) {
+		if (GameStateCS.currentLocation < (int)Loc.hangar) {
 			tex = fuelFrame[GameStateCS.currentLocation];
 		}
 		
@@ -405,7 +405,7 @@ public partial class GuiCS : MonoBehaviour {
 			// Rank achievements sit at enum index 39 + rank, covering ranks 0 to 12 only. Ranks 13
 			// and 14 unlock none here.
 			if( GetRank(score) < 13 ) {
-				int achivementIndex = 39 + GetRank(score);
+				int achivementIndex = (int)Achivements.AchivementType.rank00 + GetRank(score);
 				GameStateCS.achivements.unlockAchivement((Achivements.AchivementType)achivementIndex);
 			}
 		}
@@ -435,8 +435,8 @@ public partial class GuiCS : MonoBehaviour {
 			GameStateCS.Credits.credits += eardedCrStart;
 			GameStateCS.achivements.updateAchivementCriteria(Achivements.AchivementType.earnMoreThan1000Credits,eardedCrStart);
 			PlatformDependent.SubmitChips(GameStateCS.Credits.credits);
-			PlatformDependent.SubmitAllTimeChips(GameStateCS.achivements.criteriaStanding[14]);
-			Debug.Log("Criteria standging earned chips"+GameStateCS.achivements.criteriaStanding[14]);			
+			PlatformDependent.SubmitAllTimeChips(GameStateCS.achivements.criteriaStanding[(int)Achivements.AchivementType.earnMoreThan1000Credits]);
+			Debug.Log("Criteria standging earned chips"+GameStateCS.achivements.criteriaStanding[(int)Achivements.AchivementType.earnMoreThan1000Credits]);			
 			PlayerPrefs.SetInt("NotFirstTimePlaying",1);
 			// A missing key reads as 0, so the first finished game stores 1.
 			int timePlaying = PlayerPrefs.GetInt("TimePlaying",0);

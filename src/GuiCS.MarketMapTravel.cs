@@ -14,7 +14,7 @@ public partial class GuiCS : MonoBehaviour
 					
 					// Fuel is the time left in the day scaled by 1/720. For example, 360 units
 					// left gives 0.5.
-					fueling = GameStateCS.timeLeftUntilEndOfDay()/720f;
+					fueling = GameStateCS.timeLeftUntilEndOfDay()/(float)GameStateCS.dayLength;
 					Debug.Log("Initial Fueling: "+fueling+" "+GameStateCS.timeLeftUntilEndOfDay()+" "+GameStateCS.GameTime);
 					
 					clearHangarState();
@@ -161,7 +161,7 @@ public partial class GuiCS : MonoBehaviour
 	{
 		// Location indices 3 and up are not planets and have no market, so the map is shown
 		// instead.
-		if(GameStateCS.currentLocation>=3)
+		if(GameStateCS.currentLocation>=(int)Loc.hangar)
 		{
 			Debug.Log("location isn't a planet");
 			screenName = ScreenName.map;
@@ -383,7 +383,7 @@ public partial class GuiCS : MonoBehaviour
 		lowerRaiseDronesButton();
 		GUI.Label(dronesButtonRect(),string.Empty,"DronesButton");
 		renderMapUnavailableButton();
-		GUI.DrawTexture( new Rect(Screen.width*homePos.x,Screen.height*homePos.y,planetSize(),planetSize()) , (destination==3)?homeSpriteFocus:homeSprite );
+		GUI.DrawTexture( new Rect(Screen.width*homePos.x,Screen.height*homePos.y,planetSize(),planetSize()) , (destination==(int)Loc.hangar)?homeSpriteFocus:homeSprite );
 		
 		GUI.Label( new Rect(Screen.width*homePos.x,Screen.height*homePos.y+planetSize()*labelDistanceFromPlanet,planetSize(),planetSize()) , GameStateCS.homeName,GUI.skin.customStyles[5]);
 		
@@ -532,20 +532,20 @@ public partial class GuiCS : MonoBehaviour
 		if(GUI.Button(dronesButtonRect(),string.Empty,"DronesButton") ||  MyGetButtonDown("U",false)) // has to be as a emulator is too sensitive to OnMouseUp
 		{
 			// Drones can only be rented for a trip to a planet other than the current one.
-			if(destination>=0 && destination<3 && destination!= GameStateCS.currentLocation)
+			if(destination>=0 && destination<(int)Loc.hangar && destination!= GameStateCS.currentLocation)
 			{
 				playRandomButtonSound();
 				screenName=ScreenName.escort;
 			}
 		}
 		RenderTimeLocattion(string.Empty);
-		GUI.DrawTexture( new Rect(Screen.width*homePos.x,Screen.height*homePos.y,planetSize(),planetSize()) , (destination==3)?homeSpriteFocus:homeSprite );
+		GUI.DrawTexture( new Rect(Screen.width*homePos.x,Screen.height*homePos.y,planetSize(),planetSize()) , (destination==(int)Loc.hangar)?homeSpriteFocus:homeSprite );
 		
 		if( GUI.Button(new Rect(Screen.width*homePos.x,Screen.height*homePos.y,planetSize(),planetSize()),string.Empty,"TransparantButtonStrech")
 			|| GUI.Button( new Rect(Screen.width*homePos.x,Screen.height*homePos.y+planetSize()*labelDistanceFromPlanet,planetSize(),planetSize()) ,GameStateCS.homeName,GUI.skin.customStyles[5] ))
 		{
 			// Index 3 means home base.
-			destination=3;
+			destination=(int)Loc.hangar;
 			lowerRaise=true;
 		}
 		for(int i =0;i<3;i++)
@@ -600,7 +600,7 @@ public partial class GuiCS : MonoBehaviour
 	
 	private void rednderMapSlider()
 	{
-		if(destination<0 || destination==3) // only for planets
+		if(destination<0 || destination==(int)Loc.hangar) // only for planets
 			return;
 		renderSliderActiveBackground();
 		// Each drone costs 1/30 of net worth, with a minimum of 100. For example, a net worth of
@@ -617,7 +617,7 @@ public partial class GuiCS : MonoBehaviour
 	private void RenderDestinationFuel()
 	{
 		// Home is shown with an empty fuel bar when the trip there would overrun the day.
-		if(destination==3 && GameStateCS.timeLeftAfterTravel(destination) < 0f)
+		if(destination==(int)Loc.hangar && GameStateCS.timeLeftAfterTravel(destination) < 0f)
 		{
 			RenderFuel(0f,fuelBarBlue);
 			RenderFuelFrame();
@@ -642,7 +642,7 @@ public partial class GuiCS : MonoBehaviour
 			{
 				 travelto = L("/STAY_AT/Stay at ");
 			}
-			if(destination == 3)
+			if(destination == (int)Loc.hangar)
 			{
 				if(ActionButton(travelto+GameStateCS.homeName))
 				{
@@ -685,7 +685,7 @@ public partial class GuiCS : MonoBehaviour
 	{
 		// The escort screen only works for planet destinations, so anything else goes back to the
 		// map.
-		if(destination>=3 || destination<0)
+		if(destination>=(int)Loc.hangar || destination<0)
 		{
 			screenName = ScreenName.map;
 			return;

@@ -500,11 +500,11 @@ public partial class GuiCS : MonoBehaviour
             }
             // Destination stays within 0 to 3. lowerRaise is true only when the choice is the
             // current location or 3.
-            if (!isStickMoving && destination < 3)
+            if (!isStickMoving && destination < (int)Loc.hangar)
             {
                 destination++;
                 UnityEngine.Debug.Log("dest = " + destination);
-                if (destination != GameStateCS.currentLocation && destination != 3)
+                if (destination != GameStateCS.currentLocation && destination != (int)Loc.hangar)
                     lowerRaise = false;
                 else
                     lowerRaise = true;
@@ -522,7 +522,7 @@ public partial class GuiCS : MonoBehaviour
             {
                 destination--;
                 UnityEngine.Debug.Log("dest = " + destination);
-                if (destination != GameStateCS.currentLocation && destination != 3)
+                if (destination != GameStateCS.currentLocation && destination != (int)Loc.hangar)
                     lowerRaise = false;
                 else
                     lowerRaise = true;
