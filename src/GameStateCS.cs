@@ -504,8 +504,8 @@ public static class GameStateCS
 		switch (type) {
 		case GameEventType.planetoid:
 			if (draw) {
-				int found = Random.Range(0, HD.isFreeApp() ? 2 : 3);
-				av.inventoryComodityVec.Add(new CommodityVec(found, Mathf.Min(Random.Range(3, 11), playerShip.totalSize - getTotalInv())));
+				int commodity = Random.Range(0, HD.isFreeApp() ? 2 : 3);
+				av.inventoryComodityVec.Add(new CommodityVec(commodity, Mathf.Min(Random.Range(3, 11), playerShip.totalSize - getTotalInv())));
 			}
 			e = new GameEventPlanetoid(av);
 			e.eventName = "Planetoid";

@@ -79,7 +79,7 @@ public partial class GuiCS : MonoBehaviour
 	}
 	
 	void RenderFirePowerStr(bool left){
-		string retirementStr = "<green></green>";
+		string modStr = "<green></green>";
 		string escortStr = "<green> </green>";
 		if(GameStateCS.escorts > 0){
 			escortStr = "<green> +" + GameStateCS.escorts + "</green>";
@@ -87,28 +87,28 @@ public partial class GuiCS : MonoBehaviour
 		int mod = GameStateCS.playerShip.affectedShipValues.affectedShipStrength;
 		if(mod > 0)
 		{
-			retirementStr = "<green> +" + mod + "</green>";
+			modStr = "<green> +" + mod + "</green>";
 		}
 		
 		if(left)
 		{
-			multiColoredLabelLayout(string.Empty + GameStateCS.playerShip.shipStrength + retirementStr + escortStr, GUI.skin.customStyles[85], GUI.skin.customStyles[83], GUI.skin.customStyles[84]);
+			multiColoredLabelLayout(string.Empty + GameStateCS.playerShip.shipStrength + modStr + escortStr, GUI.skin.customStyles[85], GUI.skin.customStyles[83], GUI.skin.customStyles[84]);
 		}
 		else
 		{
-			multiColoredLabelLayoutCentered(string.Empty + GameStateCS.playerShip.shipStrength + retirementStr + escortStr, GUI.skin.customStyles[47], GUI.skin.customStyles[45], GUI.skin.customStyles[46]);
+			multiColoredLabelLayoutCentered(string.Empty + GameStateCS.playerShip.shipStrength + modStr + escortStr, GUI.skin.customStyles[47], GUI.skin.customStyles[45], GUI.skin.customStyles[46]);
 		}
 	}
 	
 	void RenderSpeedStr(bool left){
-		string retirementStr = "<red></red>";
+		string cargoPenaltyStr = "<red></red>";
 		string modStr = "<green> </green>";
-		int retirement = GameStateCS.playerShip.GetSpeedAddition();
-		if(retirement > 0)
+		int cargoPenalty = GameStateCS.playerShip.GetSpeedAddition();
+		if(cargoPenalty > 0)
 		{
 			// The speed addition from GetSpeedAddition is shown as a red penalty, for example
 			// "12<red> -3</red>".
-			retirementStr = "<red> -" + retirement + "</red>";
+			cargoPenaltyStr = "<red> -" + cargoPenalty + "</red>";
 		}
 		
 		int mod = GameStateCS.playerShip.affectedShipValues.affectedShipSpeed;
@@ -120,11 +120,11 @@ public partial class GuiCS : MonoBehaviour
 		
 		if(left)
 		{
-			multiColoredLabelLayout(string.Empty + GameStateCS.playerShip.shipSpeed + retirementStr + modStr, GUI.skin.customStyles[85], GUI.skin.customStyles[83], GUI.skin.customStyles[84]);
+			multiColoredLabelLayout(string.Empty + GameStateCS.playerShip.shipSpeed + cargoPenaltyStr + modStr, GUI.skin.customStyles[85], GUI.skin.customStyles[83], GUI.skin.customStyles[84]);
 		}
 		else
 		{
-			multiColoredLabelLayoutCentered(string.Empty + GameStateCS.playerShip.shipSpeed + retirementStr + modStr, GUI.skin.customStyles[47], GUI.skin.customStyles[45], GUI.skin.customStyles[46]);
+			multiColoredLabelLayoutCentered(string.Empty + GameStateCS.playerShip.shipSpeed + cargoPenaltyStr + modStr, GUI.skin.customStyles[47], GUI.skin.customStyles[45], GUI.skin.customStyles[46]);
 		}
 	}
 	
@@ -632,19 +632,19 @@ public partial class GuiCS : MonoBehaviour
 		string returnStr = L("/TRIVIA_PREFIX/Trivia: Did you know that "); 
 		
 		// For location 0 this gives 45, and for location 2 it gives 71.
-		int wetness = 45+GameStateCS.currentLocation*13;
+		int femalePercent = 45+GameStateCS.currentLocation*13;
 		
 		// For location 2 this gives 13 + 6 = 19.
-		int nPercewords = 13+GameStateCS.currentLocation*3;
+		int rainWords = 13+GameStateCS.currentLocation*3;
 		// The five trivia lines rotate every 60 units of GameTime.
 		switch((GameStateCS.GameTime/60)%5){
 			case 0: returnStr += L("/TRIVIA_00_00/the population of ") 
 					+ GameStateCS.GetLocationName()
-					+ L("/TRIVIA_00_01/ are ") + wetness + L("/TRIVIA_00_02/ % female"); 
+					+ L("/TRIVIA_00_01/ are ") + femalePercent + L("/TRIVIA_00_02/ % female"); 
 				break;
 			case 1: returnStr += L("/TRIVIA_01_00/in the native language of ") 
 					+ GameStateCS.GetLocationName()
-					+ L("/TRIVIA_01_01/ there are ") + nPercewords
+					+ L("/TRIVIA_01_01/ there are ") + rainWords
 					+ L("/TRIVIA_01_02/ words for rain"); 
 				break;
 			case 2: returnStr += L("/TRIVIA_02_00/the most common bird on ") 

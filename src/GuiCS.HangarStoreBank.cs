@@ -62,8 +62,8 @@ public partial class GuiCS : MonoBehaviour
 		GUILayout.EndVertical();
 		String focusedControl = GUI.GetNameOfFocusedControl();
 		if (focusedControl.Length > 5) {
-			String afterFirstFive = focusedControl.Substring (6);
-			float f = float.Parse(afterFirstFive);
+			String buttonIndex = focusedControl.Substring (6);
+			float f = float.Parse(buttonIndex);
 			if(f>5){
 				float ratio = f/maxButtonsInScreen;
 				storeScrollViewVector.y = ratio*Screen.height*1.5f;
@@ -406,10 +406,10 @@ public partial class GuiCS : MonoBehaviour
 			
 		case BankState.Repay:
 			renderSliderActiveBackground();
-			int min = Mathf.Min (GameStateCS.playerShip.cash, GameStateCS.playerShip.debt);
-			if(min >0)
+			int maxRepay = Mathf.Min (GameStateCS.playerShip.cash, GameStateCS.playerShip.debt);
+			if(maxRepay >0)
 			{
-				bankValue =(int)  renderSlider (bankValue, min , 0);
+				bankValue =(int)  renderSlider (bankValue, maxRepay , 0);
 				
 				
 				if (ActionButton(L("/REPAY/Repay")+" " + L ("/CASH_SIGN/‡")+bankValue) ) {

@@ -349,9 +349,9 @@ public partial class GuiCS : MonoBehaviour {
 			// Debt is shown with 20% added and truncated, so a debt of 500 displays as " - 600".
 			renderScorePart(" - " + (int)(GameStateCS.playerShip.debt*1.2f),"Debt","ScoreDataRed");
 		}
-		int inventoryDebt = GameStateCS.calculateCommoditiesValues();
-		if( inventoryDebt>0) {
-			renderScorePart(" + " + inventoryDebt,"Inventory","ScoreDataGreen");
+		int inventoryValue = GameStateCS.calculateCommoditiesValues();
+		if( inventoryValue>0) {
+			renderScorePart(" + " + inventoryValue,"Inventory","ScoreDataGreen");
 		}
 		
 		// Shown whenever shipHealth is below 100.
@@ -385,17 +385,17 @@ public partial class GuiCS : MonoBehaviour {
 	private void RenderGameOver() {
 		GameStateCS.ResetSaveGame();
 		int score = GameStateCS.calculateScore();
-		int eardedCrStart = GameStateCS.GameLength/2 +(int)Mathf.Log(Mathf.Max(score/100,1));
+		int earnedChips = GameStateCS.GameLength/2 +(int)Mathf.Log(Mathf.Max(score/100,1));
 		// Integer division: 13 becomes 3 in the free build.
 		if( HD.isFreeApp()) {
-			eardedCrStart/=4;
+			earnedChips/=4;
 		}
 		Rect titleRect = new Rect(Screen.width*0.42916667f,Screen.height*0.1f,Screen.width*0.41666666f,Screen.height*0.046875f);
 		if (GameStateCS.playerShip.shipHealth<0){
 			RenderBG(GameLost);
 			GUI.Label(titleRect,L("/YOU_DIED/You died."),"GameOverLabel");
 			// A death always pays exactly 1 chip, overriding the free-build division above.
-			eardedCrStart=1;
+			earnedChips=1;
 		} else {
 			RenderScreenBG();
 			GUI.Label(titleRect,L("/OUT_OF_FUEL/Out of fuel packs."),"GameOverLabel");
@@ -427,13 +427,13 @@ public partial class GuiCS : MonoBehaviour {
 		GUI.Label(new Rect(Screen.width*0.06458333f,Screen.height*0.1f,Screen.width*0.28125f,Screen.height*0.046875f),L("/HIGH_SCORE/High Score: ")+highscore,"GameOverHighScore");
 
 		GUI.Label(new Rect(Screen.width*0.42916667f,Screen.height*0.6375f,Screen.width*0.41666666f,Screen.height*0.046875f),L("/SPACE_CHIPS_EARNED/Space Chips Earned: "),"GameOverLabel");
-		GUI.Label(new Rect(Screen.width*0.42916667f,Screen.height*0.696875f,Screen.width*0.41666666f,Screen.height*0.0625f),"+"+eardedCrStart.ToString(),"GameOverData");
+		GUI.Label(new Rect(Screen.width*0.42916667f,Screen.height*0.696875f,Screen.width*0.41666666f,Screen.height*0.0625f),"+"+earnedChips.ToString(),"GameOverData");
 		// The flag keeps chips, achievement progress, play count and time submissions from
 		// repeating on later GUI passes of this screen.
 		if(!spaceCreditsAdded) {
 			spaceCreditsAdded = true;
-			GameStateCS.Credits.credits += eardedCrStart;
-			GameStateCS.achivements.updateAchivementCriteria(Achivements.AchivementType.earnMoreThan1000Credits,eardedCrStart);
+			GameStateCS.Credits.credits += earnedChips;
+			GameStateCS.achivements.updateAchivementCriteria(Achivements.AchivementType.earnMoreThan1000Credits,earnedChips);
 			PlatformDependent.SubmitChips(GameStateCS.Credits.credits);
 			PlatformDependent.SubmitAllTimeChips(GameStateCS.achivements.criteriaStanding[(int)Achivements.AchivementType.earnMoreThan1000Credits]);
 			Debug.Log("Criteria standging earned chips"+GameStateCS.achivements.criteriaStanding[(int)Achivements.AchivementType.earnMoreThan1000Credits]);			

@@ -171,24 +171,24 @@ public partial class GuiCS : MonoBehaviour {
 		
 		GUILayout.BeginArea (PartialInventoryRect());
 		GUILayout.BeginVertical ();
-		GUIStyle gs1 = GUI.skin.customStyles[26];
-		GUIStyle gs2 = GUI.skin.customStyles[2];
-		GUIStyle gs3 = GUI.skin.customStyles[14];
-		GUIStyle gs;
+		GUIStyle neg = GUI.skin.customStyles[26];
+		GUIStyle pos = GUI.skin.customStyles[2];
+		GUIStyle normal = GUI.skin.customStyles[14];
+		GUIStyle useStyle;
 		for (int x = 0; x < 3; x++) {
-			gs = gs3;
+			useStyle = normal;
 			// Only when showing a change: a commodity whose amount fell is drawn with style 26,
 			// one that rose with style 2. If the same commodity appears more than once, the last
 			// nonzero entry wins, and zero keeps the normal style.
 			if (infoChange != RenderInfoChanges.noInfoChange && avs != null && avs.inventoryComodityVec != null) {
 				foreach(GameStateCS.CommodityVec cv in avs.inventoryComodityVec) {
 					if (cv.commodity == x) {
-						if (cv.amount < 0) gs = gs1;
-						if (cv.amount > 0) gs = gs2;
+						if (cv.amount < 0) useStyle = neg;
+						if (cv.amount > 0) useStyle = pos;
 					}
 				}
 			}
-			GUILayout.Label ("" + GameStateCS.inventoryCommodities [x], gs);
+			GUILayout.Label ("" + GameStateCS.inventoryCommodities [x], useStyle);
 		}
 		GUILayout.EndVertical ();
 		GUILayout.EndArea ();

@@ -364,9 +364,9 @@ public partial class GuiCS : MonoBehaviour
 	{
 		// This ratio is the fraction of the trip still left, going from 1 at the start down to 0
 		// on arrival.
-		float ratioTravelled = Vector3.Distance(DestPos,shipPos)/Vector3.Distance(DestPos,startPos);
+		float ratioLeft = Vector3.Distance(DestPos,shipPos)/Vector3.Distance(DestPos,startPos);
 		float ratioFuelloss = (GameStateCS.timeLeftTillDayInRatio() -FuelAfterTravel) ;
-		float lostfuel = ratioFuelloss * ratioTravelled;
+		float lostfuel = ratioFuelloss * ratioLeft;
 		RenderFuel( GameStateCS.timeLeftTillDayInRatio(),fuelBarBlack);
 		// The blue bar drains from the current fuel toward the after-trip fuel as the ship nears
 		// the destination. For example, 0.8 down to 0.5 shows 0.65 at mid-trip.
