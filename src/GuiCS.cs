@@ -635,10 +635,11 @@ public partial class GuiCS : MonoBehaviour
         GUILayout.Label(popUpMsg, "HintContent");
         GUILayout.BeginHorizontal();
         GUILayout.Label(string.Empty);
-        // Any key or Fire1 also closes the hint, but not the mouse button, which is left to the
-        // hint's buttons; O is read with isHint set so it passes the hint block in MyGetButtonDown.
+        // A key also closes the hint, only in the key's own event so the next hint stays, and so
+        // does Fire1, but not the mouse button, which is left to the hint's buttons; O is read with
+        // isHint set so it passes the hint block in MyGetButtonDown.
         if (GUILayout.Button("OK", "HintButton", GUILayout.Width(PopUpwindowInitialRect().width / 2)) ||
-                ((Input.anyKeyDown == true || Input.GetButtonDown("Fire1")) && !Input.GetMouseButtonDown(0)) || MyGetButtonDown("O", true))
+                ((Event.current.type == EventType.KeyDown || Input.GetButtonDown("Fire1")) && !Input.GetMouseButtonDown(0)) || MyGetButtonDown("O", true))
         {
             // The hint is recorded as shown, and the tips toggle only takes effect on close
             // through hints.

@@ -48,6 +48,11 @@ public class MenuTests
 		Play.Click("Play");
 		Play.Click("Embark");
 		Assert.False(Play.HasButton("Tips"));
+		// One key closes one tip: the next one shows.
+		Play.Start(1, true);
+		Play.Click("New Game");
+		Player.Command("key Tab");
+		Assert.True(Play.Shows("To begin playing"));
 	}
 
 	[Fact]
