@@ -157,14 +157,12 @@ public static class Player
 		else if (w.Length == 2 && w[0] == "key" && w[1].ToLowerInvariant() == "tab")
 		{
 			Input.keysDown.Add(KeyCode.Tab);
-			Input.anyKeyDown = true;
 			Step();
 		}
 		else if (w.Length == 2 && w[0] == "key" && w[1].ToLowerInvariant() == "shift+tab")
 		{
 			Input.keysDown.Add(KeyCode.Tab);
 			Input.keysDown.Add(KeyCode.LeftShift);
-			Input.anyKeyDown = true;
 			Step();
 		}
 		else
@@ -228,11 +226,7 @@ public static class Player
 		frame++;
 		Call("Update");
 		bool mouse = GUI.click >= 0 || GUI.sliderGiven;
-		if (mouse)
-		{
-			Input.mouseButtonDown = true;
-			Input.anyKeyDown = true;
-		}
+		Input.mouseButtonDown = mouse;
 		if (mouse || Input.keysDown.Count > 0)
 		{
 			GUIEvent(EventType.Layout);

@@ -161,12 +161,10 @@ namespace UnityEngine
 	}
 
 	// Reports what the player was told is down in this frame; the player clears it after the frame.
-	// As in Unity, the mouse button pressed for a click is also a key.
 	public static class Input
 	{
 		public static List<KeyCode> keysDown = new List<KeyCode>();
 		public static List<string> buttonsDown = new List<string>();
-		public static bool anyKeyDown;
 		public static bool mouseButtonDown;
 
 		public static bool GetKey(KeyCode key)
@@ -189,7 +187,6 @@ namespace UnityEngine
 		{
 			keysDown.Clear();
 			buttonsDown.Clear();
-			anyKeyDown = false;
 			mouseButtonDown = false;
 		}
 	}
